@@ -109,6 +109,7 @@ public class on_off:MonoBehaviour{
 			noiz.SetActive(false);
 			ekrannew.GetComponent<Animation>().Stop("ekr");
 			strel.GetComponent<Animation>().Stop("stel");
+			strel.SetActive(false);
 			ekrannew.SetActive(false);
 			brain.SetActive(false);
 			setka.SetActive(false);
