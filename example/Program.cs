@@ -20,7 +20,7 @@ public static class Program
             switch (words.FirstOrDefault())
             {
                 case "press":
-                    PlayerLoop.Frame(press: true, target: PlayerLoop.objects.FirstOrDefault(o => o.name == words.ElementAtOrDefault(1)));
+                    PlayerLoop.Frame(press: true, target: Named(words.ElementAtOrDefault(1)));
                     break;
                 case "release":
                     PlayerLoop.Frame(release: true);
@@ -67,7 +67,9 @@ public static class Program
             Find(name).SetActive(false);
     }
 
-    static GameObject Find(string name) => PlayerLoop.objects.FirstOrDefault(o => o.name == name) ?? new GameObject(name);
+    static GameObject Named(string name) => PlayerLoop.objects.FirstOrDefault(o => o.name == name);
+
+    static GameObject Find(string name) => Named(name) ?? new GameObject(name);
 
     // Each GameObject field names a scene object, each clip field gets a clip named after it, and
     // the one flag given is set.
