@@ -73,6 +73,7 @@ public class action : MonoBehaviour
         in_progress.SetActive(true);
         s11.SetActive(true);
         GetComponent<AudioSource>().PlayOneShot(scanner_2);
+        line.GetComponent<Renderer>().enabled = true;
         line.GetComponent<Animation>().Play("line_scan");
         GetComponent<Animation>()["line_scan"].speed = -1;
         GetComponent<Animation>()["line_scan"].time = 0;
@@ -115,7 +116,7 @@ public class action : MonoBehaviour
             clickTime = Time.time;
  
         // Fires once the button has been held for at least length seconds.
-        if( Input.GetMouseButton(0) && !(Time.time - clickTime < length))
+        if( Input.GetMouseButton(0) && !(Time.time - clickTime < length) && finger.GetComponent<Collider2D>().enabled)
         {
             StartCoroutine(Wait());
             wait.SetActive(false);

@@ -88,6 +88,7 @@ public class start : MonoBehaviour {
 		hello.SetActive(false);
 		GetComponent<AudioSource>().PlayOneShot(scanner_2);
 		yield return new WaitForSeconds(0.8f);
+		if (!finger_off.GetComponent<Collider2D>().enabled) yield break;
 		scan.SetActive(true);
 		setka.SetActive(true);
 		finger_on.GetComponent<Renderer>().enabled = true;
@@ -132,7 +133,7 @@ public class start : MonoBehaviour {
 			clickTime = Time.time;
 		// With the default length of 8, the finger must stay down 8 seconds from the press before
 		// analysis starts.
-		if (Input.GetMouseButton(0) && Time.time-clickTime>=length)
+		if (Input.GetMouseButton(0) && Time.time-clickTime>=length && finger_off.GetComponent<Collider2D>().enabled)
 		{
 			StartCoroutine(Wait());
 			Processing.SetActive(true);

@@ -59,7 +59,15 @@ public class BodyScanTests
     {
         var screen = Run("action", powerOn.Concat(new[] { "press finger", "wait 1", "release", "wait 3", "press finger", "release", "wait 3" }).ToArray());
         Shows(screen, "8.08 finger pad off", "8.08 error on", "8.08 sound error_2", "10.38 error off", "10.38 pleace on", "10.38 finger pad on",
-            "11.12 error on", "13.42 pleace on", "13.42 finger pad on");
+            "11.10 line shown", "11.12 error on", "13.42 pleace on", "13.42 finger pad on");
         Assert.Single(screen, line => line.EndsWith("sound error_2"));
+    }
+
+    [Fact]
+    public void Held_past_length_the_scan_runs_once_and_leaves_the_next_scan_alone()
+    {
+        var screen = Run("action", powerOn.Concat(new[] { "press finger", "wait 9", "release", "wait 6", "press finger", "wait 1" }).ToArray());
+        Shows(screen, "22.10 pleace off");
+        Assert.DoesNotContain(screen.SkipWhile(line => line != "22.10 pleace off"), line => line.EndsWith("pleace on"));
     }
 }

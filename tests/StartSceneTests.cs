@@ -52,8 +52,17 @@ public class VirusScanTests
     [Fact]
     public void An_early_release_shows_the_error_then_the_prompt_and_the_pad()
     {
-        var screen = Run("start", "wait 3", "press finger_off", "wait 2", "release", "wait 3");
+        var screen = Run("start", "wait 3", "press finger_off", "wait 2", "release", "wait 3", "press finger_off", "release", "wait 3");
         Shows(screen, "5.04 finger_off pad off", "5.04 error1 on", "7.34 error1 off", "7.34 pleace on", "7.34 finger_off pad on");
+        Assert.Single(screen, line => line.EndsWith(" scan on"));
+    }
+
+    [Fact]
+    public void Held_past_length_the_analysis_runs_once_and_leaves_the_next_scan_alone()
+    {
+        var screen = Run("start", "wait 3", "press finger_off", "wait 9", "release", "wait 9", "press finger_off", "wait 1");
+        Shows(screen, "21.06 pleace off");
+        Assert.DoesNotContain(screen.SkipWhile(line => line != "21.06 pleace off"), line => line.EndsWith("pleace on"));
     }
 }
 
