@@ -94,7 +94,7 @@ public class action : MonoBehaviour
         GetComponent<AudioSource>().Stop();
         // Early release means held less than length. With length 6, a press at 10.0 and a release
         // at 13.5 gives 3.5, which shows the error.
-        if (!(Time.time - clickTime >= length))
+        if (Time.time - clickTime < length)
         {
             line.GetComponent<Renderer>().enabled = false;
             // The pad ignores presses until the error clears and the prompt returns.
@@ -116,7 +116,7 @@ public class action : MonoBehaviour
             clickTime = Time.time;
  
         // Fires once the button has been held for at least length seconds.
-        if( Input.GetMouseButton(0) && !(Time.time - clickTime < length) && finger.GetComponent<Collider2D>().enabled)
+        if( Input.GetMouseButton(0) && Time.time - clickTime >= length && finger.GetComponent<Collider2D>().enabled)
         {
             StartCoroutine(Wait());
             wait.SetActive(false);
